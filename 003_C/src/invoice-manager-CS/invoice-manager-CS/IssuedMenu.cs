@@ -1,0 +1,276 @@
+using invoice_manager;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace invoice_manager
+{
+    class IssuedMenu
+    {
+        public static void menu()
+        {
+            Dictionary<char, MenuItem> items = new Dictionary<char, MenuItem>();
+            items.Add('1', new MenuItem { Handler = createIssued, desc = "Vytvořit" });
+            items.Add('2', new MenuItem { Handler = writeAllIssued, desc = "Vypsat" });
+            items.Add('3', new MenuItem { Handler = editIssuedById, desc = "Upravit" });
+            items.Add('4', new MenuItem { Handler = addIssuedItem, desc = "Přidat položku" });
+            items.Add('5', new MenuItem { Handler = findIssuedById, desc = "Zobrazit" });
+            items.Add('6', new MenuItem { Handler = findIssuedNotPaid, desc = "Zobrazit nezaplacené" });
+            items.Add('7', new MenuItem { Handler = paidIssued, desc = "Označit jako zaplacenou" });
+            items.Add('8', new MenuItem { Handler = delIssuedById, desc = "Smazat podle ID" });
+            items.Add('*', new MenuItem { Handler = Program.Return, desc = "Return" });
+            items.Add('0', new MenuItem { Handler = Program.Exit, desc = "Konec" });
+
+            string op;
+            while (true)
+            {
+                foreach (KeyValuePair<char, MenuItem> kv in items)
+                {
+                    Console.WriteLine("[" + kv.Key + "] - " + kv.Value.desc);
+                }
+
+                op = Console.ReadLine();
+                if (!string.IsNullOrEmpty(op) && items.ContainsKey(op[0])) items[op[0]].Handler();
+            }
+        }
+
+
+
+
+
+        public static void createIssued()
+        {
+            string op;
+            Invoice newInvoice;
+            bool loopBreak = false;
+            bool found;
+            int intOp = new int();
+
+            do
+            {
+                Console.WriteLine("Zadejte ID: ");
+                op = Console.ReadLine();
+                loopBreak = (intOp = toInt(op)) == int.MinValue;
+                if (loopBreak)
+                {
+                    Console.WriteLine("Zadejte číslo.");
+                }
+                newInvoice = new Invoice(intOp);
+                found = Program.issuedInvoices.Contains(newInvoice);
+                if (found)
+                {
+                    Console.WriteLine("Faktura s tímto ID již existuje.");
+                }
+            } while (string.IsNullOrEmpty(op) || found || loopBreak);
+            do
+            {
+                Console.WriteLine("Počet dní do splatnosti: ");
+                op = Console.ReadLine();
+                loopBreak = (intOp = toInt(op)) == int.MinValue;
+                if (loopBreak)
+                {
+                    Console.WriteLine("Zadejte číslo.");
+                }
+                newInvoice.setDueDate = intOp;
+            } while (string.IsNullOrEmpty(op) || loopBreak);
+
+            Person person;
+
+
+            do
+            {
+                Console.WriteLine("Zadejte ID dodavatele: ");
+                op = Console.ReadLine();
+                loopBreak = (intOp = toInt(op)) == int.MinValue;
+                if (loopBreak)
+                {
+                    Console.WriteLine("Zadejte číslo.");
+                }
+                if ((person = findPersonById(intOp)) != null)
+                {
+                    newInvoice.Supplier = person;
+                }
+                else
+                {
+                    Console.WriteLine("Dodavatel nenalezen.");
+                }
+
+            } while (string.IsNullOrEmpty(op) || loopBreak || person == null);
+
+            do
+            {
+                Console.WriteLine("Zadejte ID odběratele: ");
+                op = Console.ReadLine();
+                loopBreak = (intOp = toInt(op)) == int.MinValue;
+                if (loopBreak)
+                {
+                    Console.WriteLine("Zadejte číslo.");
+                }
+                if ((person = findPersonById(intOp)) != null)
+                {
+                    newInvoice.Subscriber = person;
+                }
+                else
+                {
+                    Console.WriteLine("Odběratel nenalezen.");
+                }
+
+            } while (string.IsNullOrEmpty(op) || loopBreak || person == null);
+            if (!Program.issuedInvoices.Contains(newInvoice))
+            {
+                Program.issuedInvoices.Add(newInvoice);
+            }
+        }
+
+        public static void writeAllIssued()
+        {
+            Console.WriteLine("---------------------------------------");
+            if (Program.issuedInvoices.Count == 0) Console.WriteLine("Žádné položky v seznamu.");
+            else Program.issuedInvoices.ForEach(Console.WriteLine);
+            Console.WriteLine("---------------------------------------");
+        }
+
+        public static void findIssuedById()
+        {
+            Console.WriteLine("Zadejte ID hledané faktury:");
+            int id = toInt(Console.ReadLine());
+            Invoice found = findInvoiceById(id);
+            if (found != null)
+            {
+                Console.WriteLine("---------------------------------------");
+                Console.WriteLine("Faktura - ID: {0}; zaplacena: {1}", found.ID, found.Paid);
+                Console.WriteLine("Dodavatel: {0}", found.Supplier.ToString());
+                Console.WriteLine("Odberatel: {0}", found.Subscriber.ToString());
+                Console.WriteLine("Datum vystavení: {0}; datum splatnosti: {1}", found.Created, found.DueDate);
+                foreach (Item it in found.Items)
+                {
+                    Console.WriteLine(it.ToString());
+                }
+                Console.WriteLine("---------------------------------------");
+            }
+            else
+            {
+                Console.WriteLine("Faktura s ID {0} nenalezena.", id);
+            }
+        }
+
+        public static void addIssuedItem()
+        {
+            Console.WriteLine("Zadejte ID faktury ke které chce přidat položku:");
+            int id = toInt(Console.ReadLine());
+            Invoice found = findInvoiceById(id);
+            if (found != null)
+            {
+                Console.WriteLine("Zadejte položku ve tvaru: (QUIT pro konec)");
+                Console.WriteLine("ID POPIS POČET_KUSŮ CENA_ZA_KUS - vše oddělené mezerami.");
+                string input;
+                while (!(input = Console.ReadLine()).Equals("QUIT", StringComparison.InvariantCultureIgnoreCase))
+                {
+                    string[] splitted = input.Split(' ');
+                    if (splitted.Length == 4)
+                    {
+                        Item i = new Item(
+                            toInt(splitted[0]),
+                            splitted[1],
+                            toInt(splitted[2]),
+                            toInt(splitted[3])
+                        );
+                        found.addItem(i);
+                    } else {
+                        Console.WriteLine("Špatný počet argumentů");
+                    } 
+                }
+            }
+            else
+            {
+                Console.WriteLine("Faktura s ID {0} nenalezena.", id);
+            }
+        }
+
+        public static void editIssuedById()
+        {
+            Console.WriteLine("Zadejte ID faktury kterou chcete upravit:");
+            int id = toInt(Console.ReadLine());
+            Invoice found = findInvoiceById(id);
+            if (found != null)
+            {
+                Console.WriteLine("Možnost úprav zatím není dostupná.");
+            }
+            else
+            {
+                Console.WriteLine("Faktura s ID {0} nenalezena.", id);
+            }
+        }
+
+        public static void findIssuedNotPaid()
+        {
+            Console.WriteLine("---------------------------------------");
+            foreach(Invoice inv in Program.issuedInvoices) {
+                if(!inv.Paid) Console.WriteLine(inv.ToString());
+            }
+            Console.WriteLine("---------------------------------------");
+        }
+
+        public static void paidIssued()
+        {
+            Console.WriteLine("Zadejte ID faktury která byla zaplacena:");
+            int id = toInt(Console.ReadLine());
+            Invoice found = findInvoiceById(id);
+            if (found != null)
+            {
+                found.Paid = true;
+                Console.WriteLine("Faktura {0} byla označena jako zaplacená.", found.ID);
+            }
+            else
+            {
+                Console.WriteLine("Faktura s ID {0} nenalezena.", id);
+            }
+        }
+
+        public static void delIssuedById()
+        {
+            Console.WriteLine("Zadejte ID faktury kterou chcete smazat:");
+            int id = toInt(Console.ReadLine());
+            Invoice found = findInvoiceById(id);
+            if (found != null)
+            {
+                if (Program.issuedInvoices.Remove(found))
+                {
+                    Console.WriteLine("Faktura {0} smazána.", found.ToString());
+                }
+            }
+            else
+            {
+                Console.WriteLine("Faktura s ID {0} nenalezena.", id);
+            }
+        }
+
+        public static int toInt(string s)
+        {
+            int i = int.MinValue;
+            try
+            {
+                i = Convert.ToInt32(s);
+            }
+            catch (FormatException)
+            {
+                Console.WriteLine("Error: Input string is not a sequence of digits.");
+            }
+            catch (OverflowException)
+            {
+                Console.WriteLine("Error: The number cannot fit in an Int32.");
+            }
+
+            return i;
+        }
+        public static Person findPersonById(int id)
+        {
+            return Program.people.Find(p => p.CompanyId == id);
+        }
+
+        public static Invoice findInvoiceById(int id)
+        {
+            return Program.issuedInvoices.Find(inv => inv.ID == id);
+        }
+    }
+}
