@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace invoice_manager.Tests
@@ -43,6 +44,35 @@ namespace invoice_manager.Tests
 
             string output = MenuTests.Run(() => Assert.Empty(dl.loadInvoices(PathOf("receivedInvoices.txt"), people)), "");
             Assert.Contains("Soubor " + PathOf("receivedInvoices.txt") + " nenalezen", output);
+        }
+
+        [Fact]
+        public void WhatExitSavesTheNextStartLoads()
+        {
+            Program.people.Clear();
+            Program.issuedInvoices.Clear();
+            Program.people.Add(new Person("Jan", "Novak", 1));
+            Program.people.Add(new Person("Eva", "Nova", 2));
+            var items = new System.Collections.Generic.List<Item> { new Item(1, "Sroub", 3, 10) };
+            MenuTests.Run(IssuedMenu.createIssued, "1\n14\n1\n2\n");
+            Program.issuedInvoices[0].Paid = true;
+            Program.issuedInvoices.Add(new Invoice(2, "F2", Program.people[1], Program.people[0], 30, false, new DateTime(2026, 12, 25)));
+            DataExporter de = new DataExporter();
+            de.savePeople(PathOf("people.txt"), Program.people);
+            de.saveItems(PathOf("items.txt"), items);
+            de.saveInvoices(PathOf("issuedInvoices.txt"), Program.issuedInvoices);
+
+            DataLoader dl = new DataLoader();
+            var people = dl.loadPeople(PathOf("people.txt"));
+            var invoices = dl.loadInvoices(PathOf("issuedInvoices.txt"), people);
+            Assert.Equal(Program.people.Select(p => p.toSave()), people.Select(p => p.toSave()));
+            Assert.Equal(items.Select(i => i.toSave()), dl.loadItems(PathOf("items.txt")).Select(i => i.toSave()));
+            Assert.Equal(Program.issuedInvoices.Select(i => i.toSave()), invoices.Select(i => i.toSave()));
+            Assert.Equal(Program.issuedInvoices.Select(i => i.Created), invoices.Select(i => i.Created));
+            Assert.Equal(new[] { DateTime.Today.AddDays(14), new DateTime(2027, 1, 24) }, invoices.Select(i => i.DueDate));
+            Assert.Equal(new[] { true, false }, invoices.Select(i => i.Paid));
+            Assert.Same(people[0], invoices[0].Supplier);
+            Assert.Same(people[1], invoices[0].Subscriber);
         }
     }
 }

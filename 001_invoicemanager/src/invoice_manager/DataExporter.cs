@@ -17,7 +17,7 @@ namespace invoice_manager
                 Console.WriteLine("Ukládá dat do souboru {0}", file);
                 foreach (Person p in people)
                 {
-                    sw.WriteLine();
+                    sw.WriteLine(p.toSave());
                 }
                 Console.WriteLine("Data byla uložena.");
             }
@@ -38,7 +38,7 @@ namespace invoice_manager
                 Console.WriteLine("Ukládá dat do souboru {0}", file);
                 foreach (Item i in items)
                 {
-                    sw.WriteLine();
+                    sw.WriteLine(i.toSave());
                 }
                 Console.WriteLine("Data byla uložena.");
             }
@@ -59,7 +59,7 @@ namespace invoice_manager
                 Console.WriteLine("Ukládá dat do souboru {0}", file);
                 foreach (Invoice i in invoices)
                 {
-                    sw.WriteLine();
+                    sw.WriteLine(i.toSave());
                 }
                 Console.WriteLine("Data byla uložena.");
             }

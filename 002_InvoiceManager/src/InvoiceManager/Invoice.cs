@@ -74,7 +74,7 @@ namespace invoice_manager {
         }
 
         public string toSave() {
-            return id + "|" + name + "|" + subscriber.CompanyId + "|" + supplier.CompanyId + "|" + dueDays + "|" + paid + "|" + created;
+            return id + "|" + name + "|" + subscriber.CompanyId + "|" + supplier.CompanyId + "|" + dueDays + "|" + paid + "|" + created.ToString("dd.MM.yyyy");
         }
 
         override

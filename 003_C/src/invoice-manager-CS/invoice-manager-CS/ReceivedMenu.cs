@@ -71,7 +71,7 @@ namespace invoice_manager
                 {
                     Console.WriteLine("Zadejte číslo.");
                 }
-                newInvoice.setDueDate = intOp;
+                newInvoice.DueDays = intOp;
             } while (string.IsNullOrEmpty(op) || loopBreak);
 
             Person person;
