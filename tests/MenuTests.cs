@@ -68,6 +68,27 @@ namespace invoice_manager.Tests
                 ReceivedMenu.findReceivedById, ReceivedMenu.findReceivedNotPaid, ReceivedMenu.paidReceived, ReceivedMenu.delReceivedById);
         }
 
+        [Fact]
+        public void EditAsksAgainWhatCreateAsks()
+        {
+            Program.people.Add(new Person("Jan", "Novak", 1));
+            Program.people.Add(new Person("Eva", "Nova", 2));
+            Program.items.Add(new Item(1, "Sroub", 3, 10));
+            Program.receivedInvoices.Add(new Invoice(1, "F1", Program.people[0], Program.people[1], 14, false, new DateTime(2026, 12, 1)));
+
+            Run(PersonMenu.editPersonById, "1\nPetr\nSvoboda\n");
+            Assert.Contains("Person: 1 Petr Svoboda", Run(PersonMenu.writeAllPerson, ""));
+            Run(ItemMenu.editItemById, "1\nMatka\n2\n5\n");
+            Assert.Contains("Item: 1 Matka 2 x 5 = 10", Run(ItemMenu.writeAllItem, ""));
+            Assert.Contains("Odběratel nenalezen.", Run(ReceivedMenu.editReceivedById, "1\n30\n1\n9\n2\n"));
+            Invoice invoice = Program.receivedInvoices[0];
+            Assert.Equal(new DateTime(2026, 12, 31), invoice.DueDate);
+            Assert.Equal(30, invoice.DueDays);
+            Assert.Equal(1, invoice.Supplier.CompanyId);
+            Assert.Equal(2, invoice.Subscriber.CompanyId);
+            Assert.Contains("Faktura s ID 7 nenalezena.", Run(IssuedMenu.editIssuedById, "7\n"));
+        }
+
         private static void InvoiceMenuWorks(List<Invoice> invoices, Action create, Action writeAll, Action addItem,
             Action show, Action notPaid, Action paid, Action delete)
         {

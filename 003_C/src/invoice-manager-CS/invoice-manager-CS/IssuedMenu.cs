@@ -62,6 +62,18 @@ namespace invoice_manager
                     Console.WriteLine("Faktura s tímto ID již existuje.");
                 }
             } while (string.IsNullOrEmpty(op) || found || loopBreak);
+            readIssued(newInvoice);
+            if (!Program.issuedInvoices.Contains(newInvoice))
+            {
+                Program.issuedInvoices.Add(newInvoice);
+            }
+        }
+
+        public static void readIssued(Invoice newInvoice)
+        {
+            string op;
+            bool loopBreak;
+            int intOp;
             do
             {
                 Console.WriteLine("Počet dní do splatnosti: ");
@@ -116,10 +128,6 @@ namespace invoice_manager
                 }
 
             } while (string.IsNullOrEmpty(op) || loopBreak || person == null);
-            if (!Program.issuedInvoices.Contains(newInvoice))
-            {
-                Program.issuedInvoices.Add(newInvoice);
-            }
         }
 
         public static void writeAllIssued()
@@ -194,7 +202,7 @@ namespace invoice_manager
             Invoice found = findInvoiceById(id);
             if (found != null)
             {
-                Console.WriteLine("Možnost úprav zatím není dostupná.");
+                readIssued(found);
             }
             else
             {

@@ -59,6 +59,18 @@ namespace invoice_manager
                     Console.WriteLine("Položka s tímto ID již existuje.");
                 }
             } while (string.IsNullOrEmpty(op) || found || loopBreak);
+            readItem(newItem);
+            if(!Program.items.Contains(newItem))
+            {
+                Program.items.Add(newItem);
+            }
+        }
+
+        public static void readItem(Item newItem)
+        {
+            string op;
+            bool loopBreak;
+            int intOp;
             do
             {
                 Console.WriteLine("Zadej popis: ");
@@ -89,10 +101,6 @@ namespace invoice_manager
                 newItem.PricePerQ = intOp;
             } while (string.IsNullOrEmpty(op) || loopBreak);
             newItem.Price = newItem.Quantity * newItem.PricePerQ;
-            if(!Program.items.Contains(newItem))
-            {
-                Program.items.Add(newItem);
-            }
         }
 
         public static void writeAllItem()
@@ -125,7 +133,7 @@ namespace invoice_manager
             Item found = findById(id);
             if (found != null)
             {
-                Console.WriteLine("Možnost úprav zatím není dostupná.");
+                readItem(found);
             }
             else
             {

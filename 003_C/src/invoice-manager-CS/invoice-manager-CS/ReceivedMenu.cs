@@ -62,6 +62,18 @@ namespace invoice_manager
                     Console.WriteLine("Faktura s tímto ID již existuje.");
                 }
             } while (string.IsNullOrEmpty(op) || found || loopBreak);
+            readReceived(newInvoice);
+            if (!Program.receivedInvoices.Contains(newInvoice))
+            {
+                Program.receivedInvoices.Add(newInvoice);
+            }
+        }
+
+        public static void readReceived(Invoice newInvoice)
+        {
+            string op;
+            bool loopBreak;
+            int intOp;
             do
             {
                 Console.WriteLine("Počet dní do splatnosti: ");
@@ -116,10 +128,6 @@ namespace invoice_manager
                 }
 
             } while (string.IsNullOrEmpty(op) || loopBreak || person == null);
-            if (!Program.receivedInvoices.Contains(newInvoice))
-            {
-                Program.receivedInvoices.Add(newInvoice);
-            }
         }
 
         public static void writeAllReceived()
@@ -194,7 +202,7 @@ namespace invoice_manager
             Invoice found = findInvoiceById(id);
             if (found != null)
             {
-                Console.WriteLine("Možnost úprav zatím není dostupná.");
+                readReceived(found);
             }
             else
             {

@@ -52,6 +52,16 @@ namespace invoice_manager
                 jeVPoradku = Program.people.Contains(p);
                 if(jeVPoradku) Console.WriteLine("Osoba s tímto IČO již existuje.");
             } while (String.IsNullOrEmpty(vstup) || jeVPoradku || jejichoHloupostPresahujePoznani);
+            readPerson(p);
+            if (!Program.people.Contains(p))
+            {
+                Program.people.Add(p);
+            }
+        }
+
+        public static void readPerson(Person p)
+        {
+            String vstup;
             do
             {
                 Console.WriteLine("Zadej jméno: ");
@@ -63,10 +73,6 @@ namespace invoice_manager
                 vstup = Console.ReadLine();
                 p.Surname = vstup;
             }while(String.IsNullOrEmpty(vstup));
-            if (!Program.people.Contains(p))
-            {
-                Program.people.Add(p);
-            }
         }
 
         public static void writeAllPerson()
@@ -102,7 +108,7 @@ namespace invoice_manager
             Person p = findById(vstup);
             if (p != null)
             {
-                Console.WriteLine("Možnost úprav zatím není dostupná.");
+                readPerson(p);
             }
             else
             {
