@@ -95,7 +95,7 @@ namespace invoice_manager.Tests
             Program.people.Add(new Person("Jan", "Novak", 1));
             Program.people.Add(new Person("Eva", "Nova", 2));
 
-            Assert.Contains("Dodavatel nenalezen.", Run(create, "1\n14\n9\n1\n2\n"));
+            Assert.Contains("Dodavatel nenalezen.", Run(create, "1\nx\n14\n9\n1\n2\n"));
             Invoice invoice = Assert.Single(invoices);
             Assert.Equal(DateTime.Today.AddDays(14), invoice.DueDate);
             Assert.Equal(1, invoice.Supplier.CompanyId);

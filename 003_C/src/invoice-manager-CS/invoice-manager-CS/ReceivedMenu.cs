@@ -83,7 +83,7 @@ namespace invoice_manager
                 {
                     Console.WriteLine("Zadejte číslo.");
                 }
-                newInvoice.DueDays = intOp;
+                if (!loopBreak) newInvoice.DueDays = intOp;
             } while (string.IsNullOrEmpty(op) || loopBreak);
 
             Person person;
