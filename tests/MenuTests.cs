@@ -101,7 +101,7 @@ namespace invoice_manager.Tests
             Assert.Equal(1, invoice.Supplier.CompanyId);
             Assert.Equal(2, invoice.Subscriber.CompanyId);
 
-            Assert.Contains("Špatný počet argumentů", Run(addItem, "1\n1 Sroub 3 10\n1 2\nQUIT\n"));
+            Assert.Contains("Špatný počet argumentů", Run(addItem, "1\n1 Sroub 3 10\n1 2\n2 Matka x 5\nQUIT\n"));
             Assert.Equal(30, invoice.totalPrice());
             Assert.Contains("Invoice: 1", Run(writeAll, ""));
             Assert.Contains("Item: 1 Sroub 3 x 10 = 30", Run(show, "1\n"));

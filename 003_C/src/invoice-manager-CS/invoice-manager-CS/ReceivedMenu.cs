@@ -183,7 +183,8 @@ namespace invoice_manager
                             toInt(splitted[2]),
                             toInt(splitted[3])
                         );
-                        found.addItem(i);
+                        if (i.ID == int.MinValue || i.Quantity == int.MinValue || i.PricePerQ == int.MinValue) Console.WriteLine("Zadejte číslo.");
+                        else found.addItem(i);
                     } else {
                         Console.WriteLine("Špatný počet argumentů");
                     } 
