@@ -48,7 +48,7 @@ namespace invoice_manager {
         /// Metoda pro rozporcovani C. uctu na cislo uctu a kod banky
         /// </summary>
         /// <returns>pole rozporcovaneho ciso na indexech 0 - cislo uctu, 1 - kod banky</returns>
-        public int[] sepBankAccount() {
+        public long[] sepBankAccount() {
             return sepBankAccount(this.bankAccount);
         }
 
@@ -56,21 +56,21 @@ namespace invoice_manager {
         /// Metoda pro rozporcovani C. uctu na cislo uctu a kod banky
         /// </summary>
         /// <returns>pole rozporcovaneho ciso na indexech 0 - cislo uctu, 1 - kod banky</returns>
-        public int[] sepBankAccount(string input) {
+        public long[] sepBankAccount(string input) {
 
             char[] sep = { '-', '/' };
             string[] strNumbs = input.Split(sep);
 
-            int[] numbs = new int[strNumbs.Length];
+            long[] numbs = new long[strNumbs.Length];
             int i = 0;
 
             foreach (string s in strNumbs) {
                 try {
-                    numbs[i++] = Convert.ToInt32(s);
+                    numbs[i++] = Convert.ToInt64(s);
                 } catch (FormatException e) {
                     Console.WriteLine("{0}: Input string is not a sequence of digits.", e);
                 } catch (OverflowException e) {
-                    Console.WriteLine("{0}: The number cannot fit in an Int32.", e);
+                    Console.WriteLine("{0}: The number cannot fit in an Int64.", e);
                 }
             }
             return numbs;
