@@ -39,19 +39,19 @@ namespace invoice_manager
         {
             String vstup;
             Person p;
-            Boolean jeVPoradku, jejichoHloupostPresahujePoznani = false;
+            Boolean existuje, spatneICO = false;
             do
             {
                 Console.WriteLine("Zadejte IČO: ");
                 vstup = Console.ReadLine();
                 int tmp;
-                jejichoHloupostPresahujePoznani = (tmp = toInt(vstup)) == int.MinValue;
-                if(jejichoHloupostPresahujePoznani) Console.WriteLine("Špatně zadané IČO.");
+                spatneICO = (tmp = toInt(vstup)) == int.MinValue;
+                if(spatneICO) Console.WriteLine("Špatně zadané IČO.");
 
                 p = new Person(tmp);
-                jeVPoradku = Program.people.Contains(p);
-                if(jeVPoradku) Console.WriteLine("Osoba s tímto IČO již existuje.");
-            } while (String.IsNullOrEmpty(vstup) || jeVPoradku || jejichoHloupostPresahujePoznani);
+                existuje = Program.people.Contains(p);
+                if(existuje) Console.WriteLine("Osoba s tímto IČO již existuje.");
+            } while (String.IsNullOrEmpty(vstup) || existuje || spatneICO);
             readPerson(p);
             if (!Program.people.Contains(p))
             {
