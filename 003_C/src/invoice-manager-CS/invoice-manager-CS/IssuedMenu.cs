@@ -42,7 +42,7 @@ namespace invoice_manager
         {
             string op;
             Invoice newInvoice;
-            bool loopBreak = false;
+            bool notNumber = false;
             bool found;
             int intOp = new int();
 
@@ -50,8 +50,8 @@ namespace invoice_manager
             {
                 Console.WriteLine("Zadejte ID: ");
                 op = Console.ReadLine();
-                loopBreak = (intOp = toInt(op)) == int.MinValue;
-                if (loopBreak)
+                notNumber = (intOp = toInt(op)) == int.MinValue;
+                if (notNumber)
                 {
                     Console.WriteLine("Zadejte číslo.");
                 }
@@ -61,7 +61,7 @@ namespace invoice_manager
                 {
                     Console.WriteLine("Faktura s tímto ID již existuje.");
                 }
-            } while (string.IsNullOrEmpty(op) || found || loopBreak);
+            } while (string.IsNullOrEmpty(op) || found || notNumber);
             readIssued(newInvoice);
             if (!Program.issuedInvoices.Contains(newInvoice))
             {
@@ -72,19 +72,19 @@ namespace invoice_manager
         public static void readIssued(Invoice newInvoice)
         {
             string op;
-            bool loopBreak;
+            bool notNumber;
             int intOp;
             do
             {
                 Console.WriteLine("Počet dní do splatnosti: ");
                 op = Console.ReadLine();
-                loopBreak = (intOp = toInt(op)) == int.MinValue;
-                if (loopBreak)
+                notNumber = (intOp = toInt(op)) == int.MinValue;
+                if (notNumber)
                 {
                     Console.WriteLine("Zadejte číslo.");
                 }
-                if (!loopBreak) newInvoice.DueDays = intOp;
-            } while (string.IsNullOrEmpty(op) || loopBreak);
+                if (!notNumber) newInvoice.DueDays = intOp;
+            } while (string.IsNullOrEmpty(op) || notNumber);
 
             Person person;
 
@@ -93,8 +93,8 @@ namespace invoice_manager
             {
                 Console.WriteLine("Zadejte ID dodavatele: ");
                 op = Console.ReadLine();
-                loopBreak = (intOp = toInt(op)) == int.MinValue;
-                if (loopBreak)
+                notNumber = (intOp = toInt(op)) == int.MinValue;
+                if (notNumber)
                 {
                     Console.WriteLine("Zadejte číslo.");
                 }
@@ -107,14 +107,14 @@ namespace invoice_manager
                     Console.WriteLine("Dodavatel nenalezen.");
                 }
 
-            } while (string.IsNullOrEmpty(op) || loopBreak || person == null);
+            } while (string.IsNullOrEmpty(op) || notNumber || person == null);
 
             do
             {
                 Console.WriteLine("Zadejte ID odběratele: ");
                 op = Console.ReadLine();
-                loopBreak = (intOp = toInt(op)) == int.MinValue;
-                if (loopBreak)
+                notNumber = (intOp = toInt(op)) == int.MinValue;
+                if (notNumber)
                 {
                     Console.WriteLine("Zadejte číslo.");
                 }
@@ -127,7 +127,7 @@ namespace invoice_manager
                     Console.WriteLine("Odběratel nenalezen.");
                 }
 
-            } while (string.IsNullOrEmpty(op) || loopBreak || person == null);
+            } while (string.IsNullOrEmpty(op) || notNumber || person == null);
         }
 
         public static void writeAllIssued()

@@ -39,7 +39,7 @@ namespace invoice_manager
         {
             string op;
             Item newItem;
-            bool loopBreak = false;
+            bool notNumber = false;
             bool found;
             int intOp = new int();
 
@@ -47,8 +47,8 @@ namespace invoice_manager
             {
                 Console.WriteLine("Zadejte ID: ");
                 op = Console.ReadLine();
-                loopBreak = (intOp = toInt(op)) == int.MinValue;
-                if (loopBreak)
+                notNumber = (intOp = toInt(op)) == int.MinValue;
+                if (notNumber)
                 {
                     Console.WriteLine("Zadejte číslo.");
                 }
@@ -58,7 +58,7 @@ namespace invoice_manager
                 {
                     Console.WriteLine("Položka s tímto ID již existuje.");
                 }
-            } while (string.IsNullOrEmpty(op) || found || loopBreak);
+            } while (string.IsNullOrEmpty(op) || found || notNumber);
             readItem(newItem);
             if(!Program.items.Contains(newItem))
             {
@@ -69,7 +69,7 @@ namespace invoice_manager
         public static void readItem(Item newItem)
         {
             string op;
-            bool loopBreak;
+            bool notNumber;
             int intOp;
             do
             {
@@ -81,25 +81,25 @@ namespace invoice_manager
             {
                 Console.WriteLine("Zadej počet kusů: ");
                 op = Console.ReadLine();
-                loopBreak = (intOp = toInt(op)) == int.MinValue;
-                if (loopBreak)
+                notNumber = (intOp = toInt(op)) == int.MinValue;
+                if (notNumber)
                 {
                     Console.WriteLine("Zadejte číslo.");
                 }
                 newItem.Quantity = intOp;
-            } while (string.IsNullOrEmpty(op) || loopBreak);
+            } while (string.IsNullOrEmpty(op) || notNumber);
 
             do
             {
                 Console.WriteLine("Zadej cenu: ");
                 op = Console.ReadLine();
-                loopBreak = (intOp = toInt(op)) == int.MinValue;
-                if (loopBreak)
+                notNumber = (intOp = toInt(op)) == int.MinValue;
+                if (notNumber)
                 {
                     Console.WriteLine("Zadejte číslo.");
                 }
                 newItem.PricePerQ = intOp;
-            } while (string.IsNullOrEmpty(op) || loopBreak);
+            } while (string.IsNullOrEmpty(op) || notNumber);
             newItem.Price = newItem.Quantity * newItem.PricePerQ;
         }
 
