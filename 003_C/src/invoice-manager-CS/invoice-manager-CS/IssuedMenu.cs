@@ -1,4 +1,3 @@
-using invoice_manager;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -44,7 +43,7 @@ namespace invoice_manager
             Invoice newInvoice;
             bool notNumber = false;
             bool found;
-            int intOp = new int();
+            int intOp;
 
             do
             {

@@ -1,4 +1,3 @@
-using invoice_manager;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -41,7 +40,7 @@ namespace invoice_manager
             Item newItem;
             bool notNumber = false;
             bool found;
-            int intOp = new int();
+            int intOp;
 
             do
             {
