@@ -50,7 +50,7 @@ namespace invoice_manager.Tests
             Run(ItemMenu.createItem, "1\nSroub\nx\n3\n10\n");
             Assert.Contains("Item: 1 Sroub 3 x 10 = 30", Run(ItemMenu.writeAllItem, ""));
             Assert.Contains("Item: 1 Sroub 3 x 10 = 30", Run(ItemMenu.findItemById, "1\n"));
-            Run(ItemMenu.delitemById, "1\n");
+            Run(ItemMenu.delItemById, "1\n");
             Assert.Empty(Program.items);
         }
 

@@ -13,7 +13,7 @@ namespace invoice_manager
             items.Add('2', new MenuItem { Handler = writeAllItem, desc = "Vypsat" });
             items.Add('3', new MenuItem { Handler = editItemById, desc = "Upravit" });
             items.Add('4', new MenuItem { Handler = findItemById, desc = "Najít podle ID" });
-            items.Add('5', new MenuItem { Handler = delitemById, desc = "Smazat podle ID" });
+            items.Add('5', new MenuItem { Handler = delItemById, desc = "Smazat podle ID" });
             items.Add('*', new MenuItem { Handler = Program.Return, desc = "Return" });
             items.Add('0', new MenuItem { Handler = Program.Exit, desc = "Konec" });
 
@@ -140,7 +140,7 @@ namespace invoice_manager
             }
         }
 
-        public static void delitemById()
+        public static void delItemById()
         {
             Console.WriteLine("Zadejte ID položky kterou chcete smazat:");
             int id = toInt(Console.ReadLine());
