@@ -85,15 +85,15 @@ namespace invoice_manager
                 {
                     string[] data = line.Split('|');
 
-                    Person sender = findPersonById(toInt(data[2]), people);
-                    Person receiver = findPersonById(toInt(data[3]), people);
+                    Person subscriber = findPersonById(toInt(data[2]), people);
+                    Person supplier = findPersonById(toInt(data[3]), people);
 
                     DateTimeFormatInfo userDateFormat = new DateTimeFormatInfo();
                     userDateFormat.ShortDatePattern = "dd-MM-yyyy";
                     userDateFormat.DateSeparator = ".";
                     DateTime dueDate = Convert.ToDateTime(data[6], userDateFormat);
 
-                    invoices.Add(new Invoice(toInt(data[0]), data[1], sender, receiver, toInt(data[4]), toBoolean(data[5]), dueDate));
+                    invoices.Add(new Invoice(toInt(data[0]), data[1], subscriber, supplier, toInt(data[4]), toBoolean(data[5]), dueDate));
                 }
 
                 Console.WriteLine("Data byla načtena.");
@@ -145,9 +145,7 @@ namespace invoice_manager
 
         public static Person findPersonById(int id, List<Person> people)
         {
-            Person person = null;
-            person = people.Find(p => p.CompanyId == id);
-            return person;
+            return people.Find(p => p.CompanyId == id);
         }
     }
 }
