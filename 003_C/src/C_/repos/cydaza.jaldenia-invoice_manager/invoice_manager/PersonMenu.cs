@@ -194,9 +194,7 @@ namespace invoice_manager
 
         public static Person findById(int id)
         {
-            Person tmp;
-            tmp = Program.people.Find(delegate(Person p) { return p.CompanyId == id; });
-            return tmp;
+            return Program.people.Find(delegate(Person p) { return p.CompanyId == id; });
         }
 
     }
