@@ -19,10 +19,10 @@ namespace invoice_manager {
             this.created = DateTime.Today;
         }
 
-        public Invoice(int id, string name, Person subscriber, Person supplier, int dueDate) : this(id, name, subscriber, supplier, dueDate, false) {
+        public Invoice(int id, string name, Person subscriber, Person supplier, int dueDays) : this(id, name, subscriber, supplier, dueDays, false) {
         }
 
-        public Invoice(int id, string name, Person subscriber, Person supplier, int dueDate, Boolean paid) : this(id, name, subscriber, supplier, dueDate, paid, DateTime.Today) {
+        public Invoice(int id, string name, Person subscriber, Person supplier, int dueDays, Boolean paid) : this(id, name, subscriber, supplier, dueDays, paid, DateTime.Today) {
         }
 
         public Invoice(int id, string name, Person subscriber, Person supplier, int dueDays, Boolean paid, DateTime created) {
