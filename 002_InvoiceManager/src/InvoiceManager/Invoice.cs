@@ -31,8 +31,7 @@ namespace invoice_manager {
             this.subscriber = subscriber;
             this.supplier = supplier;
             this.created = created;
-            this.dueDate = created;
-            this.dueDate = this.dueDate.AddDays(dueDays);
+            this.dueDate = created.AddDays(dueDays);
             this.dueDays = dueDays;
             this.paid = paid;
         }
@@ -47,16 +46,14 @@ namespace invoice_manager {
 
         public int setDueDate {
             set {
-                this.dueDate = this.created;
-                this.dueDate = this.dueDate.AddDays(value);
+                this.dueDate = this.created.AddDays(value);
             }
         }
         public int DueDays {
             get => dueDays;
             set {
                 this.dueDays = value;
-                this.dueDate = this.created;
-                this.dueDate = this.dueDate.AddDays(value);
+                this.dueDate = this.created.AddDays(value);
             }
         }
         public Boolean Paid { get => paid; set => paid = value; }
