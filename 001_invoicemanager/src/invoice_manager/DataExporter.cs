@@ -6,7 +6,6 @@ namespace invoice_manager
 {
     public class DataExporter
     {
-        private string line;
         private StreamWriter sw;
 
         public void savePeople(string file, List<Person> people)
